@@ -1299,7 +1299,9 @@ public class GoatController : MonoBehaviour
 	{
 		yield return new WaitForSeconds (delay);
 		
-		BecomeIdle ();
+		// Death cannot be left through BecomeIdle, so the landing's Death is cleared here.
+		state = GoatState.kGoatStateIdle;
+		PlayAnimation (AnimationIndexes.IDLE_ANIM);
 		
 	}
 	
