@@ -125,9 +125,7 @@ namespace UnityEngine
 
 		static List<Collider> Colliders()
 		{
-			List<Collider> all = new List<Collider>();
-			Host.Live().ForEach(go => all.AddRange(go.components.FindAll(c => c is Collider && !c.destroyed).ConvertAll(c => (Collider)c)));
-			return all;
+			return new List<Collider>(Object.FindObjectsOfType<Collider>());
 		}
 
 		/// <summary>The nearest collider on the mask's layers that the ray enters within its length; one it starts inside is passed.</summary>
