@@ -102,7 +102,11 @@ public static class Scenes
 		GameObject goat = new GameObject("Goat");
 		goat.tag = "Player";
 		goat.transform.position = new Vector3(0f, 0.1f, 0f);
-		goat.AddComponent<CapsuleCollider>().center = new Vector3(0f, 0.9f, 0f);
+		// The capsule reaches 0.1 below the pivot, so the ground ray (from 1 above the pivot, half the
+		// capsule's height long) meets the ground the goat stands on.
+		CapsuleCollider capsule = goat.AddComponent<CapsuleCollider>();
+		capsule.center = new Vector3(0f, 1.1f, 0f);
+		capsule.height = 2.4f;
 		goat.AddComponent<Rigidbody>().mass = 40f;
 		GoatController goatController = goat.AddComponent<GoatController>();
 		goatController.model = new GameObject("GoatModel");

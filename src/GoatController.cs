@@ -460,6 +460,7 @@ public class GoatController : MonoBehaviour
 		string objName = string.Empty;
 		GameObject hitEffect = null;
 		int curLevel = 0;
+		int killingsBefore = totalKillings;
 		// Without a Controller the level number stays 0, so no mission counting happens.
 		if(Controller.SharedController())
 		{
@@ -542,7 +543,7 @@ public class GoatController : MonoBehaviour
 			
 			SoundManager.SharedController().PlayWoodSound();
 		}
-		else if (name.Contains ("Bar") || name.Contains("bar")){
+		else if ((name.Contains ("Bar") || name.Contains("bar")) && !name.Contains ("Road_Barrier")){
 			score = 5;
 			objName = "Bar";
 			
@@ -1105,13 +1106,12 @@ public class GoatController : MonoBehaviour
 			StartCoroutine(HideEffect(1.5f, hitEffect));
 		}
 		
-		// Milestone sounds fire on the exact counts 20 and 60, checked after every hit rather than
-		// only after kills.
-		if (totalKillings == 20) {
+		// Milestone sounds fire on the exact counts 20 and 60, reached by this hit's kill.
+		if (totalKillings == 20 && totalKillings != killingsBefore) {
 
 			SoundManager.SharedController().PlayAnimals20Sound();
 
-		} else if (totalKillings == 60) {
+		} else if (totalKillings == 60 && totalKillings != killingsBefore) {
 
 			SoundManager.SharedController().PlayAnimals60Sound();
 
@@ -1321,7 +1321,7 @@ public class GoatController : MonoBehaviour
 	bool IsGrounded() {
 		
 		RaycastHit hit;
-		LayerMask layer = 9;
+		LayerMask layer = 1 << 9;
 		layer = ~layer.value;
 		
 		Debug.DrawRay(new Vector3(transform.position.x, transform.position.y + 1,

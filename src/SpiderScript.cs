@@ -28,6 +28,7 @@ public class SpiderScript : MonoBehaviour {
 			isHit = true;
 			animation.Stop();
 			animation.Play("attack");
+			StopAllCoroutines();
 			StartCoroutine(ToggleHit());
 			GoatController.SharedController().Hit(gameObject);
 		}

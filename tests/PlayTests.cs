@@ -28,6 +28,13 @@ public class PlayTests : GameTest
 		Host.Run(1f);
 		Assert.True(Playing(goat, "idle"));
 		Assert.Equal(0f, goat.rigidbody.velocity.x);
+		// Ground on the default layer counts: sand under the goat raises its capsule.
+		GameObject sand = new GameObject("Sand");
+		sand.AddComponent<BoxCollider>().size = new Vector3(4f, 1f, 4f);
+		sand.transform.position = new Vector3(47.1f, -0.45f, 0f);
+		goat.Walk(new Vector2(90f, 0f));
+		Host.Run(0.1f);
+		Assert.Equal(1.5f, goat.GetComponent<CapsuleCollider>().center.y);
 	}
 
 	[Fact]

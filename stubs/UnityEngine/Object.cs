@@ -263,6 +263,11 @@ namespace UnityEngine
 		{
 		}
 
+		public void StopAllCoroutines()
+		{
+			Host.StopRoutines(this);
+		}
+
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
 			StartCoroutine(Repeat(methodName, time, repeatRate));
