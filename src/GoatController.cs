@@ -50,7 +50,7 @@ public class GoatController : MonoBehaviour
 	float zUpLimit = 104.7f;
 	
 	int rayCastCount;
-	int cointCount;
+	int coinCount;
 	int achCount = 0;
 	
 	[HideInInspector]
@@ -95,7 +95,7 @@ public class GoatController : MonoBehaviour
 		if (shadow) {
 			shadow.SetActive(false);	
 		}
-		cointCount = 0;
+		coinCount = 0;
 	}
 	
 	void Start()
@@ -350,11 +350,11 @@ public class GoatController : MonoBehaviour
 		if (!hasDied) {
 			if (state == GoatState.kGoatStateIdle || state == GoatState.kGoatStateRunning || state == GoatState.kGoatStateWalking) {
 				
-				float animationLegth = PlayAnimation (AnimationIndexes.ATTACK_ANIM);
+				float animationLength = PlayAnimation (AnimationIndexes.ATTACK_ANIM);
 				
 				isAttackingAnim = true;
 				
-				StartCoroutine (GetToIdle (animationLegth));
+				StartCoroutine (GetToIdle (animationLength));
 				
 			}
 		}
