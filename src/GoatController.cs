@@ -259,12 +259,12 @@ public class GoatController : MonoBehaviour
 		if (state == GoatState.kGoatStateWalking || state == GoatState.kGoatStateRunning || state == GoatState.kGoatStateAttack)
 		{
 			
-			Vector3 dt;
+			Vector3 direction;
 			
 			
 			// Forward is taken from the current rotation, before this step's Rotate below.
 			// Velocity lags the turn by one physics step.
-			dt = transform.TransformDirection(Vector3.forward);
+			direction = transform.TransformDirection(Vector3.forward);
 			
 			if (hasDied) {
 				
@@ -272,17 +272,17 @@ public class GoatController : MonoBehaviour
 				// the z direction comes from the signs of turn and speed, and flips again when
 				// facing negative x.
 				if (movingVec.x < 30 && movingVec.x > -30) {
-					dt.z = 0;
+					direction.z = 0;
 				} else if ((movingVec.x < 0 && movingVec.y > 0) || (movingVec.x > 0 && movingVec.y < 0)) {
 				
-					dt.z = 1;
+					direction.z = 1;
 				} else if ((movingVec.x < 0 && movingVec.y < 0) || (movingVec.x > 0 && movingVec.y > 0)) {
 				
-					dt.z = -1;
+					direction.z = -1;
 				}
 				
-				if (dt.z != 0 && dt.x < 0) {
-					dt.z *= -1;
+				if (direction.z != 0 && direction.x < 0) {
+					direction.z *= -1;
 				}
 			}
 			
@@ -291,7 +291,7 @@ public class GoatController : MonoBehaviour
 			tr.Rotate(0f, movingVec.x * Time.deltaTime, 0f);
 			// Speed is movingVec.y scaled by 1.5. For example y = 10 gives 15 units per second
 			// along the facing.
-			rb.velocity = dt * movingVec.y * 1.5f ;
+			rb.velocity = direction * movingVec.y * 1.5f ;
 			
 			
 			
@@ -459,12 +459,12 @@ public class GoatController : MonoBehaviour
 		int score = 0;
 		string objName = string.Empty;
 		GameObject hitEffect = null;
-		int curLevel = 0;
+		int missionNumber = 0;
 		int killingsBefore = totalKillings;
-		// Without a Controller the level number stays 0, so no mission counting happens.
+		// Without a Controller the mission number stays 0, so no mission counting happens.
 		if(Controller.SharedController())
 		{
-			curLevel = Controller.SharedController().missionNumber;
+			missionNumber = Controller.SharedController().missionNumber;
 		}
 			
 		
@@ -721,7 +721,7 @@ public class GoatController : MonoBehaviour
 			ShowBloodEffect();
 			
 			// Only the listed mission numbers count these kills toward the mission goal.
-			if(curLevel == 4 || curLevel == 6)
+			if(missionNumber == 4 || missionNumber == 6)
 			{
 			IncreaseAchievementCount();
 			}
@@ -806,7 +806,7 @@ public class GoatController : MonoBehaviour
 			GameController.SharedController().IncreaseTime();
 			SoundManager.SharedController().PlayHeartSound();
 			
-			if(curLevel == 1)
+			if(missionNumber == 1)
 			{
 				IncreaseAchievementCount();
 			}
@@ -986,7 +986,7 @@ public class GoatController : MonoBehaviour
 			
 			ShowBloodEffect();
 			
-			if(curLevel == 3 || curLevel == 5 || curLevel == 6)
+			if(missionNumber == 3 || missionNumber == 5 || missionNumber == 6)
 			{
 				IncreaseAchievementCount();
 			}
@@ -1004,7 +1004,7 @@ public class GoatController : MonoBehaviour
 			totalKillings +=1;
 			SoundManager.SharedController().PlayFemaleSound();
 			
-			if(curLevel == 3 || curLevel == 5 || curLevel == 6)
+			if(missionNumber == 3 || missionNumber == 5 || missionNumber == 6)
 			{
 				IncreaseAchievementCount();
 			}
@@ -1019,7 +1019,7 @@ public class GoatController : MonoBehaviour
 			ShowBloodEffect();
 			totalKillings +=1;
 			
-			if(curLevel == 3 || curLevel == 5 || curLevel == 6)
+			if(missionNumber == 3 || missionNumber == 5 || missionNumber == 6)
 			{
 				IncreaseAchievementCount();
 			}
@@ -1062,7 +1062,7 @@ public class GoatController : MonoBehaviour
 			
 			totalKillings +=1;
 			
-			if(curLevel == 2 || curLevel == 6)
+			if(missionNumber == 2 || missionNumber == 6)
 			{
 				IncreaseAchievementCount();
 			}
