@@ -249,22 +249,16 @@ public class GoatController : MonoBehaviour
 		}
 				
 		
-		Rigidbody rb = null;
-		Transform tr = null;
+		Rigidbody rb = rigidbody;
+		Transform tr = transform;
 		float impactForce = 100000f;
-		
-		rb = rigidbody;
-		tr = transform;
 		
 		if (state == GoatState.kGoatStateWalking || state == GoatState.kGoatStateRunning || state == GoatState.kGoatStateAttack)
 		{
 			
-			Vector3 direction;
-			
-			
 			// Forward is taken from the current rotation, before this step's Rotate below.
 			// Velocity lags the turn by one physics step.
-			direction = transform.TransformDirection(Vector3.forward);
+			Vector3 direction = transform.TransformDirection(Vector3.forward);
 			
 			if (hasDied) {
 				
@@ -298,7 +292,7 @@ public class GoatController : MonoBehaviour
 			// Airborne while moving, a fixed fall speed of 20 replaces the vertical velocity.
 			// Rigidbody gravity alone is not used here.
 			if (!IsGrounded () && !hasDied) {
-								rb.velocity = new Vector3 (rb.velocity.x, -(20), rb.velocity.z);
+				rb.velocity = new Vector3 (rb.velocity.x, -20, rb.velocity.z);
 			}
 			
 		}

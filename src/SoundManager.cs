@@ -143,9 +143,7 @@ public class SoundManager : MonoBehaviour {
 		}
 		PlayerPrefs.SetInt("RandomSoundKey",key);
 		PlayerPrefs.Save();
-		AudioClip clip = goatSounds[key];
-	
-		effectsSource.clip = clip;
+		effectsSource.clip = goatSounds[key];
 		effectsSource.Play();
 	}
 

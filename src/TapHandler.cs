@@ -134,7 +134,7 @@ public class TapHandler : MonoBehaviour {
 			
 		case "RiderToggle":
 			// Reads the toggle state after NGUI has applied the click.
-			UIToggle toggle = gameObject.GetComponent<UIToggle>() as UIToggle;
+			UIToggle toggle = gameObject.GetComponent<UIToggle>();
 			print ("value= " + toggle.value);
 			Controller.SharedController().SetRiderValue(toggle.value);
 			break;
